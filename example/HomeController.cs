@@ -23,6 +23,15 @@ namespace Example
             return View(names.Select(x => new UserRow(x.Key, x.Value)).ToList());
         }
 
+        [HttpPost]
+        public Task<IActionResult> Index(string[] colors, CancellationToken cancellationToken)
+        {
+            ViewBag.Checked = string.Join(", ", colors);
+            return Index(cancellationToken);
+        }
+
+        public IActionResult Error() => View(new ErrorViewModel { RequestId = HttpContext.TraceIdentifier });
+
         [MemberAuthorize]
         public IActionResult Member(Guid id) => View((object)GetUserName(id));
     }

@@ -17,6 +17,7 @@ new BaseCommonAreaConfigureServices().ConfigureServices(builder.Services, builde
 
 var app = builder.Build();
 var area = new BaseCommonAreaConfigure();
+app.UseExceptionHandler("/BaseCommon/Home/Error");
 app.UseStaticFiles();
 area.UseStaticFiles(app);
 app.UseRouting();

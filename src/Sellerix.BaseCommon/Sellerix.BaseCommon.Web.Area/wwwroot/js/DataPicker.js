@@ -1,0 +1,4 @@
+// Makes the inputs with the class "datepicker" jQuery UI datepickers.
+$(function () {
+    $('input.datepicker').datepicker();
+});
