@@ -1,6 +1,5 @@
 using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Html;
-using Sellerix.BaseCommon.Web.Area.Areas.BaseCommon;
 using Sellerix.JqGrid.Extensions;
 using System.Text;
 
@@ -73,10 +72,9 @@ namespace Sellerix.BaseCommon.Web.Area.Areas.BaseCommon
         /// </summary>
         public IHtmlContent RenderCheckBoxScripts()
         {
-            var result = new StringBuilder(@"<script src=""/_content/Sellerix.BaseCommon.Web.Area/js/listEditor.js""></script>
+            return new HtmlString(@"<script src=""/_content/Sellerix.BaseCommon.Web.Area/js/listEditor.js""></script>
                 <script src=""/_content/Sellerix.BaseCommon.Web.Area/js/SelectAllCheckBoxes.js""></script>
                 <script src=""/_content/Sellerix.BaseCommon.Web.Area/js/DataPicker.js""></script>");
-            return new HtmlString(result.ToString());
         }
 
         /// <summary>
