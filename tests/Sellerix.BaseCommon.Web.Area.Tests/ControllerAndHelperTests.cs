@@ -35,8 +35,8 @@ namespace Sellerix.BaseCommon.Web.Area.Tests
                 .AddDbContext<IdentityDbContext<ApplicationUser>>(o => o.UseInMemoryDatabase(Guid.NewGuid().ToString()));
             services.AddIdentityCore<ApplicationUser>().AddEntityFrameworkStores<IdentityDbContext<ApplicationUser>>();
             var userManager = services.BuildServiceProvider().GetRequiredService<UserManager<ApplicationUser>>();
-            foreach (var id in ids)
-                Assert.True((await userManager.CreateAsync(new ApplicationUser { Id = id.ToString(), UserName = "user" + ids.ToList().IndexOf(id) })).Succeeded);
+            for (var i = 0; i < ids.Length; i++)
+                Assert.True((await userManager.CreateAsync(new ApplicationUser { Id = ids[i].ToString(), UserName = "user" + i })).Succeeded);
             return userManager;
         }
 
